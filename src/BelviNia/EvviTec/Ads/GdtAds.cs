@@ -6,7 +6,7 @@ namespace BelviNia.EvviTec.Ads
 {
     /// <summary>
     /// Adapter over com.gdt.dynamic.Main, gated by the ad-location state: nothing is shown or
-    /// queried unless that state is Default or Open.
+    /// queried unless that state is UnUse or Open.
     /// </summary>
     public class GdtAds : AdsBase {
         static Dictionary<string,int> map = new Dictionary<string, int>() {
@@ -57,11 +57,11 @@ namespace BelviNia.EvviTec.Ads
         }
 
         /// <summary>
-        /// Default and Open allow ads; UnInit, Close and any other state block them. For a blocked
+        /// UnUse and Open allow ads; UnInit, Close and any other state block them. For a blocked
         /// state no Java call is made.
         /// </summary>
         bool CheckState () {
-            if (TJSDKBase.Instance.GetAdLocState () == AdLocation.AdLocState.Default || TJSDKBase.Instance.GetAdLocState () == AdLocation.AdLocState.Open) {
+            if (TJSDKBase.Instance.GetAdLocState () == AdLocation.AdLocState.UnUse || TJSDKBase.Instance.GetAdLocState () == AdLocation.AdLocState.Open) {
                 if (!hasInit) {
                     hasInit = true;
                     Init (mKey);
