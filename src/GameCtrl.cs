@@ -151,11 +151,11 @@ public class GameCtrl : SceneCtrl
                 }
             }
 
+            lefttime = value;
+
             // The grace window of 2.5 s below zero allows a ball already in flight to still score.
             if (value < -2.5f)
                 GameOver();
-
-            lefttime = value;
         }
     }
 

@@ -35,7 +35,7 @@ namespace BelviNia.EvviTec.Ads
             }
             if (key.Length > 3 && key[3] != null) {
                 jo.Call ("initSplash", new object[]{ key[3] });
-                // Marks rewarded as available; IsIncentReady returns just this flag.
+                // Marks rewarded as possible; IsIncentReady then asks the plugin for a loaded splash.
                 hasSplash = true;
             }
         }
@@ -84,12 +84,13 @@ namespace BelviNia.EvviTec.Ads
         }
 
         /// <summary>
-        /// Only reports whether a splash id was configured, not whether an ad is loaded.
+        /// Ready when a splash id was configured and the plugin has a splash loaded.
         /// </summary>
         public override bool IsIncentReady () {
             TJLog ("检测激励开屏状态");
-            TJLog(hasSplash ? "激励开屏已加载" : "激励开屏没加载好");
-            return hasSplash;
+            bool ready = hasSplash && jo.Call<bool>("isSplashReady");
+            TJLog(ready ? "激励开屏已加载" : "激励开屏没加载好");
+            return ready;
         }
 
         /// <summary>
