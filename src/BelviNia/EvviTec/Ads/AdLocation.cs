@@ -178,7 +178,7 @@ namespace BelviNia.EvviTec.Ads
         List<string> strList = new List<string>();
         /// <summary>
         /// Remembers the most recent adType so the next adRate goes to that format; an adRate
-        /// before any known adType is ignored.
+        /// before any known adType, or after an unknown one such as aliRed, is ignored.
         /// </summary>
         string flag = string.Empty;
 
@@ -236,6 +236,7 @@ namespace BelviNia.EvviTec.Ads
                                     flag = "r";
                                     break;
                                 default:
+                                    flag = string.Empty;
                                     break;
                             }
                         }

@@ -24,12 +24,13 @@ namespace BelviNia.EvviTec.Ads
         public override void Init (params string[] key)
         {
             mKey = key;
+            // Set before CheckState, which runs Init when hasInit is false, so it cannot re-enter
+            // Init; cleared again when the state blocks, so a later CheckState can run Init.
+            hasInit = true;
             if (!CheckState ()) {
+                hasInit = false;
                 return;
             }
-            // Set before any Java call so CheckState, which runs Init when hasInit is false,
-            // cannot re-enter Init.
-            hasInit = true;
             if (jo == null) {
                 jo = new AndroidJavaObject ("com.gdt.dynamic.Main");
                 jo.Call ("initLoad");
