@@ -124,7 +124,8 @@ public static class Host
                 continue;
             }
             Text text = c.GetComponent<Text>();
-            Console.WriteLine(indent + c.name + (text != null ? ": " + text.text : ""));
+            InputField input = c.GetComponent<InputField>();
+            Console.WriteLine(indent + c.name + (text != null ? ": " + text.text : input != null ? ": " + input.text : ""));
             Show(c, indent + "  ");
         }
     }
