@@ -65,6 +65,7 @@ public class AdapterTests : GameTest
         a.OnADCallBack("Incent|onADClosed");
         a.OnADCallBack("Incent|onADComplete");
         a.ShowSplash(Cb);
+        Do("answer com.xiaomi.ad.Main isSplashReady true");
         a.OnADCallBack("Splash|onNoAD|none");
         Assert.Equal("com.xiaomi.ad.Main.showSplash()", Calls.Last());
         Do("send TJSDK OnADCallBack Splash|onADClosed");
