@@ -10,7 +10,7 @@ namespace Umeng
     {
         public enum BonusSource
         {
-            Source1, Source2, Source3, Source4, Source5, Source6, Source7, Source8, Source9, Source10
+            Source2, Source3, Source4, Source5, Source6, Source7
         }
 
         // Stand-in only: every call, as "GA.<Method>(<args>)".

@@ -31,7 +31,7 @@ namespace UnityEngine.UI
 
     public class Button : MonoBehaviour
     {
-        public ButtonClickedEvent onClick { get; set; } = new ButtonClickedEvent();
+        public ButtonClickedEvent onClick { get; } = new ButtonClickedEvent();
 
         public class ButtonClickedEvent
         {

@@ -15,14 +15,9 @@ namespace UnityEngine
         public void Play() { end = Time.time + 1; }
     }
 
-    // Plays for a fixed 1 s of scaled time.
     public class ParticleSystem : Component
     {
-        private float end = -1;
-
-        public bool isPlaying { get { return Time.time < end; } }
-
-        public void Play() { end = Time.time + 1; }
+        public void Play() { }
     }
 
     public class CanvasGroup : Component

@@ -36,7 +36,6 @@ namespace UnityEngine
         public static void Frame()
         {
             frameCount++;
-            Time.unscaledDeltaTime = FrameTime;
             Time.deltaTime = FrameTime * Time.timeScale;
             scaledClock += Time.deltaTime;
             unscaledClock += FrameTime;

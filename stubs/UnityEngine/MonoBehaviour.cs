@@ -9,20 +9,6 @@ namespace UnityEngine
     public class Behaviour : Component
     {
         internal bool enabledValue = true;
-
-        public bool enabled
-        {
-            get { return enabledValue; }
-            set
-            {
-                if (enabledValue == value) return;
-                enabledValue = value;
-                MonoBehaviour mb = this as MonoBehaviour;
-                if (mb == null || !mb.awoken || !gameObject.notifiedActive) return;
-                if (value) mb.Activate();
-                else if (mb.enableNotified) { mb.enableNotified = false; Engine.Call(mb, "OnDisable"); }
-            }
-        }
     }
 
     public class MonoBehaviour : Behaviour
@@ -107,12 +93,6 @@ namespace UnityEngine
         {
             foreach (Engine.Invocation inv in Engine.invokes)
                 if (inv.owner == this && inv.method == methodName) inv.cancelled = true;
-        }
-
-        public void CancelInvoke()
-        {
-            foreach (Engine.Invocation inv in Engine.invokes)
-                if (inv.owner == this) inv.cancelled = true;
         }
     }
 

@@ -27,8 +27,6 @@ namespace UnityEngine
 
         public static bool operator !=(Object a, Object b) { return !(a == b); }
 
-        public static implicit operator bool(Object o) { return o != null; }
-
         public override bool Equals(object other) { return other is Object ? this == (Object)other : base.Equals(other); }
 
         public override int GetHashCode() { return base.GetHashCode(); }
@@ -90,8 +88,6 @@ namespace UnityEngine
         internal bool notifiedActive = true;
         internal bool dying;
         private readonly Transform _transform;
-
-        public GameObject() : this("New Game Object") { }
 
         public GameObject(string name)
         {
@@ -269,8 +265,6 @@ namespace UnityEngine
         internal override bool Dead { get { return destroyed || go.destroyed; } }
 
         public T GetComponent<T>() { return go.GetComponent<T>(); }
-
-        public Component GetComponent(Type type) { return go.GetComponent(type); }
     }
 
     public class Transform : Component
