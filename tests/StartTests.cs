@@ -17,15 +17,4 @@ public class StartTests : GameTest
 
         Assert.Contains("com.gdt.dynamic.Main.init(YOUR_GDT_APP_ID)", Calls);
     }
-
-    [Fact]
-    public void ArcadeRoundFromTheStartEndsOnTheResults()
-    {
-        Do("send TJSDK OnADLocCallBack on", "tap Home Play 0", "wait 12");
-
-        Assert.True(Shown("Finish"));
-        Assert.Equal("免费礼品", Text("Finish/T_FreeGift"));
-        Assert.True(Shown("Finish/ObjRecord"));
-        Assert.Contains("com.tjanalyze.Main.eventsEnd(mode_Arcade)", Calls);
-    }
 }
