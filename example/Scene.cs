@@ -31,6 +31,8 @@ public static class Scene
         root.SetActive(false);
         GameManager gm = root.AddComponent<GameManager>();
         gm.Scenes = new SceneCtrl[Screens.Length];
+        // The screens are off but the shop, whose instance MatchFinish's Buy reaches before the
+        // shop may have opened; the game closes it when it opens Home.
         for (int i = 0; i < Screens.Length; i++)
         {
             string name = i >= 11 ? Extra[i - 11] : ((GameManager.SceneName)i).ToString();
