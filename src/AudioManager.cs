@@ -17,8 +17,6 @@ public class AudioManager : MonoBehaviour
 	/// </summary>
 	public static void Play(int id, bool stop = true)
 	{
-		if (instance == null)
-			return;
 		if (stop)
 			instance.Source.Stop();
 		instance.Source.PlayOneShot(instance.Clips[id]);

@@ -105,7 +105,6 @@ namespace UnityEngine
         private int frame;
         private double until = -1;
         private bool realtime;
-        private Coroutine waitFor;
 
         internal void Step()
         {
@@ -115,18 +114,14 @@ namespace UnityEngine
             if (!more) { done = true; return; }
             frame = Engine.frameCount;
             until = -1;
-            waitFor = null;
             object y = routine.Current;
             if (y is WaitForSeconds) { until = Engine.scaledClock + ((WaitForSeconds)y).seconds; realtime = false; }
             else if (y is WaitForSecondsRealtime) { until = Engine.unscaledClock + ((WaitForSecondsRealtime)y).seconds; realtime = true; }
-            else if (y is Coroutine) waitFor = (Coroutine)y;
-            else if (y is IEnumerator) waitFor = owner.StartCoroutine((IEnumerator)y);
         }
 
         internal bool Ready()
         {
             if (Engine.frameCount <= frame) return false;
-            if (waitFor != null) return waitFor.done;
             if (until >= 0) return (realtime ? Engine.unscaledClock : Engine.scaledClock) + 1e-6 >= until;
             return true;
         }
