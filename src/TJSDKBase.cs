@@ -72,8 +72,8 @@ public class TJSDKBase : TJMonoLogger
 	protected int turnNativeIndex = -1;
 
     /// <summary>
-    /// Actions waiting for the first regional-switch result. OnADLocCallBack runs them when a
-    /// result arrives while the state is still UnInit.
+    /// Actions waiting for the first regional-switch result. OnADLocCallBack runs them on the
+    /// result that ends UnInit.
     /// </summary>
     protected List<Action> adLocCallBackList = new List<Action>();
 
@@ -745,15 +745,14 @@ public class TJSDKBase : TJMonoLogger
 
     protected void OnADLocCallBack(string result)
     {
-        // The state is sampled before the result is applied, so queued actions run on the result
-        // that ends UnInit. They are never removed: if a result leaves the state at UnInit, the
-        // next result runs all of them again.
+        // The state is sampled before and after the result is applied, so queued actions run
+        // only on the result that ends UnInit; a result that leaves it at UnInit runs none.
         bool checkingAdLoc = GetAdLocState() == AdLocation.AdLocState.UnInit;
         if (adLocation != null)
         {
             adLocation.OnADLocCallBack(result);
         }
-        if (checkingAdLoc)
+        if (checkingAdLoc && GetAdLocState() != AdLocation.AdLocState.UnInit)
         {
             for (int i = 0; i < adLocCallBackList.Count; i++)
             {

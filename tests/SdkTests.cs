@@ -43,8 +43,9 @@ public class SdkTests : GameTest
     [Fact]
     public void SwitchOnInitsGdtOnceSetsRatesAndShowsCrossPromotionOnceAnInsertIsReady()
     {
-        Do("send TJSDK OnADLocCallBack on", "send TJSDK OnADLocCallBack value:0.3",
-            "send TJSDK OnADLocCallBack extra:[{\"adType\":\"banner\",\"adRate\":0.5},{\"adType\":\"aliRed\",\"adRate\":\"8888\"}]", "wait 1");
+        Do("send TJSDK OnADLocCallBack value:0.3",
+            "send TJSDK OnADLocCallBack extra:[{\"adType\":\"banner\",\"adRate\":0.5},{\"adType\":\"aliRed\",\"adRate\":\"8888\"}]",
+            "send TJSDK OnADLocCallBack on", "wait 1");
 
         Assert.Equal(AdLocation.AdLocState.Open, TJSDK.Instance.GetAdLocState());
         Assert.Equal(0.3f, AdLocation.miniAdsValue);
@@ -52,7 +53,7 @@ public class SdkTests : GameTest
         Assert.Contains("com.tjutil.Tools.copyString(8888)", Calls);
         Assert.Equal(1, N("com.gdt.dynamic.Main.init(YOUR_GDT_APP_ID)"));
         Assert.Equal(1, N("com.gdt.dynamic.Main.initSplash(YOUR_GDT_APP_ID, YOUR_GDT_SPLASH_ID)"));
-        Assert.Contains("com.tjutil.Awake.startAwake(10)", Calls);
+        Assert.Equal(1, N("com.tjutil.Awake.startAwake(10)"));
         Assert.Contains("com.tjminiad.Main.init(YOUR_TJMAIN_APP_ID)", Calls);
         Assert.Contains("com.dtsea.Main.init(YOUR_DTSEA_APP_KEY)", Calls);
         Assert.False(Shown("GameManager/adObj"));
