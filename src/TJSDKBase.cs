@@ -1151,6 +1151,7 @@ public class TJSDKBase : TJMonoLogger
     /// <param name="act"></param>
     public void ShowSplash(Action<bool> act = null)
     {
+        curIncentIndex = 0;
         adsList[0].ShowSplash(act);
     }
     protected void ShowIncent(Action<bool> act = null, CallBackInfo cb = null)

@@ -73,7 +73,7 @@ public class AdapterTests : GameTest
     }
 
     [Fact]
-    public void ApplovinAdsLoadsAgainWhenNotReadyAndRewardsWhenHidden()
+    public void ApplovinAdsLoadsAgainWhenNotReadyAndEndsEachShowWhenHidden()
     {
         ApplovinAds a = new ApplovinAds();
         a.Init("K", "TJSDK");
@@ -86,7 +86,10 @@ public class AdapterTests : GameTest
         a.ShowIncent(Cb);
         Assert.Equal("ShowRewardedInterstitial()", AppLovin.Calls.Last());
         a.OnADCallBack("HIDDENREWARDED");
-        Assert.Equal(new[] { true }, got);
+        a.ShowInsertVideo(Cb);
+        a.OnADCallBack("HIDDENINTER");
+        Assert.Equal("PreloadInterstitial()", AppLovin.Calls.Last());
+        Assert.Equal(new[] { true, true }, got);
     }
 
     [Fact]

@@ -216,11 +216,12 @@ public class ScreenTests : GameTest
 	}
 
 	[Theory]
-	[InlineData(3, 500, false)]
-	[InlineData(6, 1000, true)]
-	public void GoldIsGrantedOnlyWhenPaidAndAbove3YuanRemovesAds(int money, int gold, bool noAd)
+	[InlineData(3, 500, false, "on")]
+	[InlineData(6, 1000, true, "on")]
+	[InlineData(6, 1000, true, "off")]
+	public void GoldIsGrantedOnlyWhenPaidAndAbove3YuanRemovesAdsEvenWithTheSwitchOff(int money, int gold, bool noAd, string adSwitch)
 	{
-		Do("send TJSDK OnADLocCallBack on", "tap Home Shop", "tap Shop BuyGold " + money);
+		Do("send TJSDK OnADLocCallBack " + adSwitch, "tap Home Shop", "tap Shop BuyGold " + money);
 		Assert.Equal(0, GameManager.Gold);
 		Assert.False(Shown("Reward2"));
 
@@ -229,7 +230,7 @@ public class ScreenTests : GameTest
 		Assert.Equal(gold, GameManager.Gold);
 		Assert.Equal("x" + gold, Text("Reward2/GoldText"));
 		Assert.Equal(noAd, GameManager.IsNoAD());
-		Assert.Equal(noAd, Calls.Contains("com.gdt.dynamic.Main.removeAd()"));
+		Assert.Equal(noAd && adSwitch == "on", Calls.Contains("com.gdt.dynamic.Main.removeAd()"));
 	}
 
 	[Fact]

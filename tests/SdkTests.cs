@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using BelviNia.EvviTec.Ads;
@@ -41,11 +42,14 @@ public class SdkTests : GameTest
     }
 
     [Fact]
-    public void SwitchOnInitsGdtOnceSetsRatesAndShowsCrossPromotionOnceAnInsertIsReady()
+    public void SwitchOnInitsGdtOnceSetsRatesOnAnyLocaleAndShowsCrossPromotionOnceAnInsertIsReady()
     {
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
         Do("send TJSDK OnADLocCallBack value:0.3",
             "send TJSDK OnADLocCallBack extra:[{\"adType\":\"banner\",\"adRate\":0.5},{\"adType\":\"aliRed\",\"adRate\":\"8888\"}]",
             "send TJSDK OnADLocCallBack on", "wait 1");
+        CultureInfo.CurrentCulture = culture;
 
         Assert.Equal(AdLocation.AdLocState.Open, TJSDK.Instance.GetAdLocState());
         Assert.Equal(0.3f, AdLocation.miniAdsValue);
@@ -103,14 +107,16 @@ public class SdkTests : GameTest
     }
 
     [Fact]
-    public void EventsGoToTheProviderLastShownAndANewBannerClosesTheOld()
+    public void EventsGoToTheProviderLastShownSplashIncludedAndANewBannerClosesTheOld()
     {
         AdLocation.banner = null;
         Do("send TJSDK OnADLocCallBack on", "answer com.xiaomi.ad.Main isInsertReady true");
 
         TJSDK.Instance.ShowInsert(Cb);
         Do("send TJSDK OnADCallBack Insert|onADClosed");
-        Assert.Equal(new[] { true }, got);
+        TJSDK.Instance.ShowSplash(Cb);
+        Do("send TJSDK OnADCallBack Splash|onADClosed");
+        Assert.Equal(new[] { true, true }, got);
 
         TJSDK.Instance.ShowBanner();
         Assert.Equal("com.gdt.dynamic.Main.showBanner()", Calls.Last());

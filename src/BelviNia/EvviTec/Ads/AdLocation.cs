@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using BelviNia.Tools;
 using BelviNia.EvviTec.Tools;
 using UnityEngine;
@@ -113,9 +114,9 @@ namespace BelviNia.EvviTec.Ads
                     {
                         TJLog("===== 互推比例 =====\n" + result);
                         result = result.Replace("value:", string.Empty);
-                        // Uses the current culture, so on a locale with a comma decimal separator
-                        // "0.3" does not parse; a malformed value throws out of this callback.
-                        miniAdsValue = float.Parse(result);
+                        // Uses the invariant culture, so "0.3" reads the same on every locale; a
+                        // malformed value throws out of this callback.
+                        miniAdsValue = float.Parse(result, CultureInfo.InvariantCulture);
                     }
                     else if (results[0].Equals("extra"))
                     {
@@ -172,13 +173,13 @@ namespace BelviNia.EvviTec.Ads
             return adLocState;
         }
         /// <summary>
-        /// strList is never cleared, so each call appends to it and re-applies earlier entries
-        /// before newer ones; the last value for a format still wins.
+        /// strList is cleared at each call, so only the newest message's entries are applied; the
+        /// last value for a format in it wins.
         /// </summary>
         List<string> strList = new List<string>();
         /// <summary>
-        /// Remembers the most recent adType so the next adRate goes to that format; an adRate
-        /// before any known adType, or after an unknown one such as aliRed, is ignored.
+        /// Remembers the most recent adType of the message so the next adRate goes to that format;
+        /// an adRate before any known adType, or after an unknown one such as aliRed, is ignored.
         /// </summary>
         string flag = string.Empty;
 
@@ -196,6 +197,8 @@ namespace BelviNia.EvviTec.Ads
             {
                 try
                 {
+                    strList.Clear();
+                    flag = string.Empty;
                     string[] ss = st.Replace("[", string.Empty).Replace("]", string.Empty).Split(',');
                     for (int i = 0; i < ss.Length; i++)
                     {
@@ -247,19 +250,19 @@ namespace BelviNia.EvviTec.Ads
                             switch (flag)
                             {
                                 case "b":
-                                    banner.Value = float.Parse(strs[1]);
+                                    banner.Value = float.Parse(strs[1], CultureInfo.InvariantCulture);
                                     break;
                                 case "i":
-                                    inster.Value = float.Parse(strs[1]);
+                                    inster.Value = float.Parse(strs[1], CultureInfo.InvariantCulture);
                                     break;
                                 case "s":
-                                    splash.Value = float.Parse(strs[1]);
+                                    splash.Value = float.Parse(strs[1], CultureInfo.InvariantCulture);
                                     break;
                                 case "v":
-                                    video.Value = float.Parse(strs[1]);
+                                    video.Value = float.Parse(strs[1], CultureInfo.InvariantCulture);
                                     break;
                                 case "r":
-                                    rewardVideo.Value = float.Parse(strs[1]);
+                                    rewardVideo.Value = float.Parse(strs[1], CultureInfo.InvariantCulture);
                                     break;
                                 default:
                                     break;

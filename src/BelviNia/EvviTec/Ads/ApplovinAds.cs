@@ -72,7 +72,7 @@ namespace BelviNia.EvviTec.Ads
                 TJLog ("load inter video fail go to load again");
                 LoadInsert();
             }
-            else if (ev.Contains("HIDDENREWARDED") || ev.Contains("HIDDENINTER"))
+            else if (ev.Contains("HIDDENREWARDED"))
             {
                 TJLog ("视频播放完成，现在取下次视频");
                 if (incentCallBack != null) {
@@ -80,6 +80,15 @@ namespace BelviNia.EvviTec.Ads
                     incentCallBack = null;
                 }
                 LoadIncent();
+            }
+            else if (ev.Contains("HIDDENINTER"))
+            {
+                TJLog ("视频播放完成，现在取下次视频");
+                if (insertCallBack != null) {
+                    insertCallBack (true);
+                    insertCallBack = null;
+                }
+                LoadInsert();
             }
 
         }

@@ -196,12 +196,11 @@ namespace BelviNia.EvviTec.Ads
             return ready;
         }
 
-        /// <summary>
-        /// Unlike the other methods this is not gated and assumes Init created the Java object.
-        /// </summary>
         public override void RemoveAd () {
             TJLog ("移除广告");
-            jo.Call ("removeAd");
+            if (CheckState ()) {
+                jo.Call ("removeAd");
+            }
         }
 
         /// <summary>
