@@ -15,11 +15,10 @@ public class ConfigUtil {
             Debug.LogError("Config is not find!");
             return null;
         }
-        string resule = null;
         StreamReader sReader = File.OpenText(configPath);
-        resule = sReader.ReadToEnd().Trim();
+        string result = sReader.ReadToEnd().Trim();
         sReader.Close();
-        return resule;
+        return result;
     }
 
     /// <summary>

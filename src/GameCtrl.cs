@@ -306,8 +306,8 @@ public class GameCtrl : SceneCtrl
 
 	public static int StartRecord;
 
-	private string _event;
-	private string _event2;
+	private string _ballEvent;
+	private string _backgroundEvent;
 
     public void StartGame()
     {
@@ -371,146 +371,146 @@ public class GameCtrl : SceneCtrl
 		switch (GameManager.instance.CurrentBallID)
 		{
 			case 0:
-				_event = "use_BASKETBALL";
+				_ballEvent = "use_BASKETBALL";
 			break;
 			case 1:
-				_event = "use_RED_AND_BLUE";
+				_ballEvent = "use_RED_AND_BLUE";
 			break;
 			case 2:
-				_event = "use_YELLOW";
+				_ballEvent = "use_YELLOW";
 			break;
 			case 3:
-				_event = "use_BOWLING_BALL";
+				_ballEvent = "use_BOWLING_BALL";
 			break;
 			case 4:
-				_event = "use_BLUE";
+				_ballEvent = "use_BLUE";
 			break;
 			case 5:
-				_event = "use_GRAY";
+				_ballEvent = "use_GRAY";
 			break;
 			case 6:
-				_event = "use_BLUE_CANDY";
+				_ballEvent = "use_BLUE_CANDY";
 			break;
 			case 7:
-				_event = "use_PURITY";
+				_ballEvent = "use_PURITY";
 			break;
 			case 8:
-				_event = "use_BRIGHT";
+				_ballEvent = "use_BRIGHT";
 			break;
 			case 9:
-				_event = "use_BASKETRY";
+				_ballEvent = "use_BASKETRY";
 			break;
 			case 10:
-				_event = "use_GREEN";
+				_ballEvent = "use_GREEN";
 			break;
 			case 11:
-				_event = "use_RED_CANDY";
+				_ballEvent = "use_RED_CANDY";
 			break;
 			case 12:
-				_event = "use_MAPLE_LEAVES";
+				_ballEvent = "use_MAPLE_LEAVES";
 			break;
 			case 13:
-				_event = "use_CROSS";
+				_ballEvent = "use_CROSS";
 			break;
 			case 14:
-				_event = "use_CHI";
+				_ballEvent = "use_CHI";
 			break;
 			case 15:
-				_event = "use_HOU";
+				_ballEvent = "use_HOU";
 			break;
 			case 16:
-				_event = "use_U.S.A";
+				_ballEvent = "use_U.S.A";
 			break;
 			case 17:
-				_event = "use_EAGLE";
+				_ballEvent = "use_EAGLE";
 			break;
 			case 18:
-				_event = "use_BASEBALL";
+				_ballEvent = "use_BASEBALL";
 			break;
 			case 19:
-				_event = "use_BREADBALL";
+				_ballEvent = "use_BREADBALL";
 			break;
 			case 20:
-				_event = "use_MIN";
+				_ballEvent = "use_MIN";
 			break;
 			case 21:
-				_event = "use_MEM";
+				_ballEvent = "use_MEM";
 			break;
 			case 22:
-				_event = "use_SUN";
+				_ballEvent = "use_SUN";
 			break;
 			case 23:
-				_event = "use_RUGBY";
+				_ballEvent = "use_RUGBY";
 			break;
 			case 24:
-				_event = "use_GREEN_CANDY";
+				_ballEvent = "use_GREEN_CANDY";
 			break;
 			case 25:
-				_event = "use_Tai_Chi";
+				_ballEvent = "use_Tai_Chi";
 			break;
 			case 26:
-				_event = "use_BEACH_BALL";
+				_ballEvent = "use_BEACH_BALL";
 			break;
 			case 27:
-				_event = "use_Peking_Opera_Mask";
+				_ballEvent = "use_Peking_Opera_Mask";
 			break;
 			case 28:
-				_event = "use_SPALDING";
+				_ballEvent = "use_SPALDING";
 			break;
 			case 29:
-				_event = "use_MASTERBALL";
+				_ballEvent = "use_MASTERBALL";
 			break;
 			case 30:
-				_event = "use_NBA";
+				_ballEvent = "use_NBA";
 			break;
 			case 31:
-				_event = "use_FOOTBALL";
+				_ballEvent = "use_FOOTBALL";
 			break;
 			case 32:
-				_event = "use_RED_LEAVES";
+				_ballEvent = "use_RED_LEAVES";
 			break;
 			case 33:
-				_event = "use_VOLLEYBALL";
+				_ballEvent = "use_VOLLEYBALL";
 			break;
 			case 34:
-				_event = "use_THE_EUROPEAN_CUP_BALL";
+				_ballEvent = "use_THE_EUROPEAN_CUP_BALL";
 			break;
 			case 35:
-				_event = "use_TENNIS_BALL";
+				_ballEvent = "use_TENNIS_BALL";
 			break;
 			case 36:
-				_event = "use_FAIRY_BALL";
+				_ballEvent = "use_FAIRY_BALL";
 			break;
 			case 37:
-				_event = "use_NUMBER_1";
+				_ballEvent = "use_NUMBER_1";
 			break;
 			case 38:
-				_event = "use_F_BALL";
+				_ballEvent = "use_F_BALL";
 			break;
 		}
 
-		TJSDKBase.Instance.AnalyzeEvent (_event,null);
+		TJSDKBase.Instance.AnalyzeEvent (_ballEvent,null);
 
 		switch (GameManager.instance.CurrentSceneID)
 		{
 			case 0:
-				_event2 = "background_city";
+				_backgroundEvent = "background_city";
 			break;
 			case 1:
-				_event2 = "background_beach";
+				_backgroundEvent = "background_beach";
 			break;
 			case 2:
-				_event2 = "background_stadium";
+				_backgroundEvent = "background_stadium";
 			break;
 			case 3:
-				_event2 = "background_night";
+				_backgroundEvent = "background_night";
 			break;
 			case 4:
-				_event2 = "background_cosmos";
+				_backgroundEvent = "background_cosmos";
 			break;
 		}
 
-		TJSDKBase.Instance.AnalyzeEvent (_event2,null);
+		TJSDKBase.Instance.AnalyzeEvent (_backgroundEvent,null);
     }
 
     public void Resurrection()
@@ -593,11 +593,11 @@ public class GameCtrl : SceneCtrl
     public static void GetScore()
     {
 
-        float drgee = Random.Range(0, 360);
+        float degree = Random.Range(0, 360);
 
         // Shakes the camera 0.2 units in a random direction, then halves and flips twice before
         // returning. The offsets are 0.2, -0.1, 0.05, then 0. The z value is kept at -10.
-        Vector3 dir = new Vector3(Mathf.Cos(drgee * Mathf.Deg2Rad), Mathf.Sin(drgee * Mathf.Deg2Rad), 0) * .2f;
+        Vector3 dir = new Vector3(Mathf.Cos(degree * Mathf.Deg2Rad), Mathf.Sin(degree * Mathf.Deg2Rad), 0) * .2f;
 
 
         dir.z = -10;

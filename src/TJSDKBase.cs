@@ -23,7 +23,7 @@ using BelviNia.TJIOS;
 public class TJSDKBase : TJMonoLogger
 {
 	protected TJAnalyze analyze;
-	protected AnalyzeBase channelAnalyza;
+	protected AnalyzeBase channelAnalyze;
 	protected UMShareAndroid share;
 	protected PayBase pay;
 	protected AdLocation adLocation;
@@ -572,12 +572,12 @@ public class TJSDKBase : TJMonoLogger
 		analyze.Economy (itemName, itemAmount, itemTotalPrice);
 	}
 
-	protected void AnalyzeQuest(string questId, string questStatu, string questType)
+	protected void AnalyzeQuest(string questId, string questStatus, string questType)
 	{
 		TJLog ("统计玩家任务、关卡数据");
 		if (analyze == null)
 			return;
-		analyze.Quest (questId, questStatu, questType);
+		analyze.Quest (questId, questStatus, questType);
 	}
 
     /// <summary>
@@ -1007,12 +1007,12 @@ public class TJSDKBase : TJMonoLogger
                 }
                 else
                 {
-                    // Weighted by AdLocation.inster: a roll below it takes slot 1 if Xiaomi is
+                    // Weighted by AdLocation.inters: a roll below it takes slot 1 if Xiaomi is
                     // ready. Otherwise it takes slot 0, or slot 1 when only Xiaomi is ready.
                     var rd = UnityEngine.Random.Range(0.0f, 1.0f);
-                    if (AdLocation.inster != null)
+                    if (AdLocation.inters != null)
                     {
-                        if (rd >= AdLocation.inster.Value)
+                        if (rd >= AdLocation.inters.Value)
                         {
                             if (adsList[0].IsInsertReady())
                             {

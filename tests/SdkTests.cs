@@ -83,7 +83,7 @@ public class SdkTests : GameTest
     [Fact]
     public void InsertsStepRoundWithoutRatesAndFollowTheRates()
     {
-        AdLocation.inster = null;
+        AdLocation.inters = null;
         Do("send TJSDK OnADLocCallBack on", "answer com.gdt.dynamic.Main isInsertReady true", "answer com.xiaomi.ad.Main isInsertReady true");
         List<string> shown = new List<string>();
         for (int i = 0; i < 3; i++)
@@ -97,13 +97,13 @@ public class SdkTests : GameTest
         Assert.NotEqual(shown[0], shown[1]);
         Assert.Equal(shown[0], shown[2]);
 
-        AdLocation.inster = new ADTypeValue { Value = 1 };
+        AdLocation.inters = new ADTypeValue { Value = 1 };
         TJSDK.Instance.ShowInsert();
         Assert.Equal("com.xiaomi.ad.Main.showInsert()", Calls.Last());
-        AdLocation.inster.Value = 0;
+        AdLocation.inters.Value = 0;
         TJSDK.Instance.ShowInsert();
         Assert.Equal("com.gdt.dynamic.Main.showInsert()", Calls.Last());
-        AdLocation.inster = null;
+        AdLocation.inters = null;
     }
 
     [Fact]

@@ -28,7 +28,7 @@ namespace BelviNia.EvviTec.Ads
         /// <summary>
         /// 插屏
         /// </summary>
-        public static ADTypeValue inster;
+        public static ADTypeValue inters;
 
         /// <summary>
         /// 开屏
@@ -219,8 +219,8 @@ namespace BelviNia.EvviTec.Ads
                                     flag = "b";
                                     break;
                                 case "inters":
-                                    inster = new ADTypeValue();
-                                    inster.AdType = ADTypeA.Inters;
+                                    inters = new ADTypeValue();
+                                    inters.AdType = ADTypeA.Inters;
                                     flag = "i";
                                     break;
                                 case "splash":
@@ -253,7 +253,7 @@ namespace BelviNia.EvviTec.Ads
                                     banner.Value = float.Parse(strs[1], CultureInfo.InvariantCulture);
                                     break;
                                 case "i":
-                                    inster.Value = float.Parse(strs[1], CultureInfo.InvariantCulture);
+                                    inters.Value = float.Parse(strs[1], CultureInfo.InvariantCulture);
                                     break;
                                 case "s":
                                     splash.Value = float.Parse(strs[1], CultureInfo.InvariantCulture);

@@ -78,7 +78,7 @@ namespace BelviNia.EvviTec.Ads
             /// <summary>
             /// 广告已加载成功
             /// </summary>
-            public const string recive = "onADReceive";
+            public const string receive = "onADReceive";
 
             /// <summary>
             /// 广告请求后无广告返回该回调

@@ -50,7 +50,7 @@ namespace BelviNia.EvviTec.Ads
             if(ev.Contains("REWARDAPPROVEDINFO"))
             {
                 string[] values = ev.Split ('|');
-                double amout = Double.Parse(values[1]);
+                double amount = Double.Parse(values[1]);
                 string currency = values[2];
                 TJLog("视频开始播放  ");
             }

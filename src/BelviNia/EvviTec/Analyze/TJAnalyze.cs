@@ -46,9 +46,9 @@ namespace BelviNia.EvviTec.Analyze
             jo.Call("economy", new object[] { itemName, itemAmount, itemTotalPrice });
         }
 
-        public void Quest(string questId, string questStatu, string questType)
+        public void Quest(string questId, string questStatus, string questType)
         {
-            jo.Call("quest", new object[] { questId, questStatu, questType });
+            jo.Call("quest", new object[] { questId, questStatus, questType });
         }
 
         public void QuitGame()
