@@ -263,10 +263,7 @@ public class FinishCtrl : SceneCtrl {
         File.WriteAllBytes(fileName, bytes);
 
         string ShareContent = "疯狂投篮，全新的玩法，超好玩，简直有毒啊!" ;
-        string url = string.Empty;
-
-        
-        url = "http://store.example/details?id=com.example.basketball&ref=search";
+        string url = "http://store.example/details?id=com.example.basketball&ref=search";
 
 
         TJSDKBase.Instance.Share("疯狂投篮", ShareContent, fileName, url, (bool b) => { }, null);

@@ -20,7 +20,7 @@ public class SceneSkinCtrl : SceneCtrl
 	{
 		for (int i = 0; i < GameManager.instance.BGsp.Length; i++)
 		{
-			Transform item = Instantiate(ContentChild, Vector3.zero, Quaternion.identity) as Transform;
+			Transform item = Instantiate(ContentChild, Vector3.zero, Quaternion.identity);
 			item.parent = Content;
 			item.gameObject.SetActive(true);
 		}
@@ -56,8 +56,8 @@ public class SceneSkinCtrl : SceneCtrl
         else
         {
             Btn_choose.sprite = ShowImg[0];   
-			Btn_choose.color = new Color32 ((byte)100,(byte)100,(byte)100,(byte)255);
-			TChoose.color = new Color32 ((byte)100,(byte)100,(byte)100,(byte)255);
+			Btn_choose.color = new Color32 (100,100,100,255);
+			TChoose.color = new Color32 (100,100,100,255);
 			TChoose.text =LanguageContent[0];
 			TSceneTip.text =string.Format(LanguageContent[1],ChooseID*5);
         }

@@ -39,14 +39,14 @@ public class ShopCtrl : SceneCtrl
 
         for (int i = 0; i < GameManager.instance.BallSp.Length; i++)
         {
-            Transform item = Instantiate(PrefShopBall, Vector3.zero, Quaternion.identity) as Transform;
+            Transform item = Instantiate(PrefShopBall, Vector3.zero, Quaternion.identity);
             item.parent = BallContent;
             item.gameObject.SetActive(true);
         }
 
         for (int i = 0; i < GameManager.instance.BGsp.Length; i++)
         {
-            Transform item = Instantiate(PrefShopScene, Vector3.zero, Quaternion.identity) as Transform;
+            Transform item = Instantiate(PrefShopScene, Vector3.zero, Quaternion.identity);
             item.parent = SceneContent;
             item.gameObject.SetActive(true);
         }

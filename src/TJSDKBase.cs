@@ -289,10 +289,9 @@ public class TJSDKBase : TJMonoLogger
     private void ShowSDKData()
     {
         //获取所有字段  
-        FieldInfo[] myFieldInfo;
         // Lists every public field of SDKData with its readable name from
         // DataType.GetDataTypeName.
-        myFieldInfo = typeof(SDKData).GetFields();
+        FieldInfo[] myFieldInfo = typeof(SDKData).GetFields();
         string log = "\n#################### 以下是SDK信息 ####################\n";
         for (int i = 0; i < myFieldInfo.Length; i++)
         {
@@ -1031,7 +1030,7 @@ public class TJSDKBase : TJMonoLogger
                         {
                             if (adsList[1].IsInsertReady())
                             {
-                                turnInsertIndex = 1; ;
+                                turnInsertIndex = 1;
                             }
                             else
                             {
@@ -1196,7 +1195,7 @@ public class TJSDKBase : TJMonoLogger
                         {
                             if (adsList[1].IsIncentReady())
                             {
-                                turnIncentIndex = 1; ;
+                                turnIncentIndex = 1;
                             }
                             else
                             {

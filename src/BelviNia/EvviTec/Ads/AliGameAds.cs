@@ -94,14 +94,14 @@ namespace BelviNia.EvviTec.Ads
 
         public override bool IsInsertReady () {
             TJLog ("检测插频状态");
-            bool ready = (bool)jo.Call<bool>("isInsertReady");
+            bool ready = jo.Call<bool>("isInsertReady");
             TJLog(ready ? "插屏已加载" : "插屏没加载好");
             return ready;
         }
 
         public override bool IsIncentReady () {
             TJLog ("检测激励插频状态");
-            bool ready = (bool)jo.Call<bool>("isIncentReady");
+            bool ready = jo.Call<bool>("isIncentReady");
             TJLog(ready ? "激励视频已加载" : "激励视频没加载好");
             return ready;
         }

@@ -63,7 +63,7 @@ namespace BelviNia.EvviTec.Ads
         public override bool IsBannerReady ()
         {
             TJLog ("检测Banner状态");
-            bool ready = (bool)jo.Call<bool>("isBannerReady");
+            bool ready = jo.Call<bool>("isBannerReady");
             if (ready) {
                 TJLog("Banner加载好啦");
                 return true;
@@ -74,7 +74,7 @@ namespace BelviNia.EvviTec.Ads
 
         public override bool IsInsertReady () {
             TJLog ("检测插频状态");
-            bool ready = (bool)jo.Call<bool>("isInsertReady");
+            bool ready = jo.Call<bool>("isInsertReady");
             if (ready) {
                 TJLog("插屏加载好啦");
                 return true;

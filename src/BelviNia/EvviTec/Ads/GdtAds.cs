@@ -160,7 +160,7 @@ namespace BelviNia.EvviTec.Ads
             if (!CheckState ()) {
                 return false;
             }
-            bool ready = (bool)jo.Call<bool>("isIncentInsertReady");
+            bool ready = jo.Call<bool>("isIncentInsertReady");
             TJLog(ready ? "激励插屏已加载" : "激励插屏没加载好");
             return ready;
         }
@@ -181,7 +181,7 @@ namespace BelviNia.EvviTec.Ads
             if (!CheckState ()) {
                 return false;
             }
-            bool ready = (bool)jo.Call<bool>("isInsertReady");
+            bool ready = jo.Call<bool>("isInsertReady");
             TJLog(ready ? "插屏已加载" : "插屏没加载好");
             return ready;
         }

@@ -31,7 +31,7 @@ namespace BelviNia.EvviTec.Ads
         }
 
         public override bool IsIncentReady () {
-            bool ready = (bool)jo.Call<bool>("isReady");
+            bool ready = jo.Call<bool>("isReady");
             TJLog(ready ? "激励视频已加载" : "激励视频没加载好");
             return ready;
         }
