@@ -50,7 +50,7 @@ public static class Scene
         shop.Page[0].SetActive(true);
         SceneSkinCtrl skin = (SceneSkinCtrl)gm.Scenes[11];
         skin.UISR.content = (RectTransform)skin.Content;
-        GameCtrl game = (GameCtrl)gm.Scenes[1];
+        GameCtrl game = (GameCtrl)gm.Scenes[(int)GameManager.SceneName.Game];
         game.BallObj.AddComponent<BallCtrl>();
         game.Mode1Time.AddComponent<Animation>();
         ((RewardCtrl)gm.Scenes[(int)GameManager.SceneName.Reward]).RewardObj.AddComponent<Animation>();

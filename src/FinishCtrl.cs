@@ -57,7 +57,7 @@ public class FinishCtrl : SceneCtrl {
 
 		ShowAdv();
 
-		GameManager.instance.Scenes [1].CG.DOFade (0, .5f);
+		GameManager.instance.Scenes [(int)GameManager.SceneName.Game].CG.DOFade (0, .5f);
 
 		GameCtrl.instance.CurrentDirection = 0;
 		CheckGift ();
@@ -238,7 +238,7 @@ public class FinishCtrl : SceneCtrl {
         // Closes this screen and fades the game scene back in before StartGame resets the round
         // state.
         GameManager.instance.CloseScene (GameManager.SceneName.Finish);
-		GameManager.instance.Scenes [1].CG.DOFade (1, .2f);
+		GameManager.instance.Scenes [(int)GameManager.SceneName.Game].CG.DOFade (1, .2f);
 		GameCtrl.instance.StartGame ();
 
         if (GameManager.IsNoAD())

@@ -25,7 +25,7 @@ public class MatchFinish : SceneCtrl
 
     void OnEnable()
     {
-        DG.Tweening.ShortcutExtensions46.DOFade(GameManager.instance.Scenes[1].CG, 0, 0.5f);
+        DG.Tweening.ShortcutExtensions46.DOFade(GameManager.instance.Scenes[(int)GameManager.SceneName.Game].CG, 0, 0.5f);
 
         GameCtrl.instance.CurrentDirection = 0;
 
